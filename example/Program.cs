@@ -115,10 +115,12 @@ public static class Scenes
         foreach (var go in Engine.Scene)
         {
             var rotation = go.transform.eulerAngles.magnitude > 0 ? ", rotation " + go.transform.eulerAngles : "";
-            Console.WriteLine($"  {go.name} at {go.transform.position}{rotation}{string.Concat(go.components.Select(Describe))}");
+            var hidden = go.activeSelf ? "" : " (inactive)";
+            Console.WriteLine($"  {go.name}{hidden} at {go.transform.position}{rotation}{string.Concat(go.components.Select(Describe))}");
         }
         foreach (var drawn in GUI.Drawn) Console.WriteLine("  drawn " + drawn);
         if (Application.OpenedURL != null) Console.WriteLine("  opened " + Application.OpenedURL);
+        Application.OpenedURL = null;
         if (Application.QuitAsked) Console.WriteLine("  quit asked");
     }
 
@@ -127,7 +129,8 @@ public static class Scenes
         UISprite s => ", sprite " + s.spriteName,
         AudioSource a => ", mute " + a.mute,
         TweenPosition t => ", tween enabled " + t.enabled,
-        Animation a => ", playing " + a.Playing,
+        Animation a when a.Playing != null => ", playing " + a.Playing,
+        PLayerLabel => ", choice " + PLayerLabel.SelChar,
         _ => "",
     };
 

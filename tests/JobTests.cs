@@ -162,22 +162,22 @@ public class JobTests
     [Fact]
     public void UpgradesChooseACharacterWithinTheFourAndStoreItCappedAtStatus()
     {
-        PlayerPrefs.SetInt("Status", 2);
+        PlayerPrefs.SetInt("Status", 1);
         Scenes.Load("Upgrade__page");
         Scenes.Frames(1);
-        foreach (var (button, choice) in new[] { ("previous", 0), ("next", 1), ("next", 2), ("next", 3), ("next", 3) })
+        foreach (var (button, choice) in new[] { ("previous", 0), ("next", 1), ("next", 2), ("next", 3), ("next", 3), ("previous", 2) })
         {
             Scenes.Click(button);
             Scenes.Frames(1);
             Assert.Equal(choice, PLayerLabel.SelChar);
         }
         Scenes.Click("UpgradePlay");
-        Assert.Equal((2, "LoadingScreen"), (PlayerPrefs.GetInt("SelectdPlayer"), Application.loadedLevelName));
+        Assert.Equal((1, "LoadingScreen"), (PlayerPrefs.GetInt("SelectdPlayer"), Application.loadedLevelName));
 
         PlayerPrefs.SetInt("Status", 3);
         Scenes.Load("Upgrade__page");
         Scenes.Click("UpgradePlay");
-        Assert.Equal(3, PlayerPrefs.GetInt("SelectdPlayer"));
+        Assert.Equal(2, PlayerPrefs.GetInt("SelectdPlayer"));
     }
 
     [Fact]

@@ -126,7 +126,8 @@ public class GuiUpgrades : MonoBehaviour
     }
     public void pause()
     {
-        if (paused == 0)
+        // Goes by the time scale, since a nosound tap between two presses also flips paused.
+        if (Time.timeScale == 1)
         {
             Time.timeScale = 0;
             paused = 1;

@@ -189,6 +189,10 @@ public class JobTests
         Assert.Equal((0f, "mute"), (Time.timeScale, Sprite("muteSymbol")));
         Scenes.Click("pause");
         Assert.Equal((1f, "Glow-Inner"), (Time.timeScale, Sprite("muteSymbol")));
+        Scenes.Click("pause");
+        Scenes.Click("nosound");
+        Scenes.Click("pause");
+        Assert.Equal((1f, "Glow-Inner"), (Time.timeScale, Sprite("muteSymbol")));
     }
 
     [Fact]

@@ -39,8 +39,8 @@ public class Game_Overpopup : MonoBehaviour
         GUI.Button(new Rect(Screen.width * 0.0f, Screen.height * 0.0f, Screen.width * 1.0f, Screen.height * 1.0f), "");
         // Rects are fractions of the screen. For example, on 1280x720 the popup sits at 307.2,72
         // and is 704x396.
-        GUI.Box(new Rect(Screen.width * 0.24f, Screen.height * 0.099999994f, Screen.width * 0.55f, Screen.height * 0.55f), "", GameOverPopUp);
+        GUI.Box(new Rect(Screen.width * 0.24f, Screen.height * 0.1f, Screen.width * 0.55f, Screen.height * 0.55f), "", GameOverPopUp);
         GUI.Box(new Rect(Screen.width * 0.29f, Screen.height * 0.26f, Screen.width * 0.39f, Screen.height * 0.14f), "", ScoreBoard);
-        GUI.Box(new Rect(Screen.width * 0.29999998f, Screen.height * 0.38f, Screen.width * 0.42999998f, Screen.height * 0.19999999f), "", All_ScoreBoard);
+        GUI.Box(new Rect(Screen.width * 0.3f, Screen.height * 0.38f, Screen.width * 0.43f, Screen.height * 0.2f), "", All_ScoreBoard);
     }
 }

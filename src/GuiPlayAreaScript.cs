@@ -61,18 +61,18 @@ public class GuiPlayAreaScript : MonoBehaviour
         if (BallProjectile.AfterEnemyCollision == true && IsInternet && OneTim == false && scoreBoard.IsHighScore)
         {
             OneTim = true;
-            StartCoroutine(WaitForHighScorPopup(1f));
+            StartCoroutine(WaitForHighScorePopup(1f));
         }
     }
 
-    IEnumerator WaitForAdd(float WaitTime)
+    IEnumerator WaitForAd(float WaitTime)
     {
         yield return new WaitForSeconds(WaitTime);
         HZInterstitialAd.show("");
         OneTim = true;
     }
 
-    IEnumerator WaitForHighScorPopup(float WaitTime)
+    IEnumerator WaitForHighScorePopup(float WaitTime)
     {
         yield return new WaitForSeconds(WaitTime);
         // The popup slides in one second after the condition holds. HighScore_Yes and HighScore_No

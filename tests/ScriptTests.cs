@@ -5,11 +5,11 @@ using Xunit;
 // The engine's state is static, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job (../shared/JOBS.md), each on the scene as the example builds it.
-public class JobTests
+// One test for each thing the scripts do, each on the scene as the example builds it.
+public class ScriptTests
 {
     // Each test starts from a clean engine: no objects, no preferences, time running, flags cleared.
-    public JobTests()
+    public ScriptTests()
     {
         Engine.Clear();
         PlayerPrefs.DeleteAll();
